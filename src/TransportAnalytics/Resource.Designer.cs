@@ -46,6 +46,18 @@ namespace TransportAnalytics
 		public partial class Id
 		{
 			
+			// aapt resource value: 0x7f05004c
+			public const int btnExit = 2131034188;
+			
+			// aapt resource value: 0x7f05004d
+			public const int btnFeedback = 2131034189;
+			
+			// aapt resource value: 0x7f05004e
+			public const int btnGetFeedback = 2131034190;
+			
+			// aapt resource value: 0x7f05004f
+			public const int btnSearch = 2131034191;
+			
 			// aapt resource value: 0x7f05001b
 			public const int buttonAboutApp = 2131034139;
 			
@@ -274,6 +286,96 @@ namespace TransportAnalytics
 			// aapt resource value: 0x7f05001c
 			public const int textWelcome = 2131034140;
 			
+			// aapt resource value: 0x7f050062
+			public const int tvRow10Col1 = 2131034210;
+			
+			// aapt resource value: 0x7f050063
+			public const int tvRow10Col2 = 2131034211;
+			
+			// aapt resource value: 0x7f050064
+			public const int tvRow11Col1 = 2131034212;
+			
+			// aapt resource value: 0x7f050065
+			public const int tvRow11Col2 = 2131034213;
+			
+			// aapt resource value: 0x7f050066
+			public const int tvRow12Col1 = 2131034214;
+			
+			// aapt resource value: 0x7f050067
+			public const int tvRow12Col2 = 2131034215;
+			
+			// aapt resource value: 0x7f050068
+			public const int tvRow13Col1 = 2131034216;
+			
+			// aapt resource value: 0x7f050069
+			public const int tvRow13Col2 = 2131034217;
+			
+			// aapt resource value: 0x7f05006a
+			public const int tvRow14Col1 = 2131034218;
+			
+			// aapt resource value: 0x7f05006b
+			public const int tvRow14Col2 = 2131034219;
+			
+			// aapt resource value: 0x7f05006c
+			public const int tvRow15Col1 = 2131034220;
+			
+			// aapt resource value: 0x7f05006d
+			public const int tvRow15Col2 = 2131034221;
+			
+			// aapt resource value: 0x7f050050
+			public const int tvRow1Col1 = 2131034192;
+			
+			// aapt resource value: 0x7f050051
+			public const int tvRow1Col2 = 2131034193;
+			
+			// aapt resource value: 0x7f050052
+			public const int tvRow2Col1 = 2131034194;
+			
+			// aapt resource value: 0x7f050053
+			public const int tvRow2Col2 = 2131034195;
+			
+			// aapt resource value: 0x7f050054
+			public const int tvRow3Col1 = 2131034196;
+			
+			// aapt resource value: 0x7f050055
+			public const int tvRow3Col2 = 2131034197;
+			
+			// aapt resource value: 0x7f050056
+			public const int tvRow4Col1 = 2131034198;
+			
+			// aapt resource value: 0x7f050057
+			public const int tvRow4Col2 = 2131034199;
+			
+			// aapt resource value: 0x7f050058
+			public const int tvRow5Col1 = 2131034200;
+			
+			// aapt resource value: 0x7f050059
+			public const int tvRow5Col2 = 2131034201;
+			
+			// aapt resource value: 0x7f05005a
+			public const int tvRow6Col1 = 2131034202;
+			
+			// aapt resource value: 0x7f05005b
+			public const int tvRow6Col2 = 2131034203;
+			
+			// aapt resource value: 0x7f05005c
+			public const int tvRow7Col1 = 2131034204;
+			
+			// aapt resource value: 0x7f05005d
+			public const int tvRow7Col2 = 2131034205;
+			
+			// aapt resource value: 0x7f05005e
+			public const int tvRow8Col1 = 2131034206;
+			
+			// aapt resource value: 0x7f05005f
+			public const int tvRow8Col2 = 2131034207;
+			
+			// aapt resource value: 0x7f050060
+			public const int tvRow9Col1 = 2131034208;
+			
+			// aapt resource value: 0x7f050061
+			public const int tvRow9Col2 = 2131034209;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -290,8 +392,14 @@ namespace TransportAnalytics
 			// aapt resource value: 0x7f030000
 			public const int aboutApp = 2130903040;
 			
+			// aapt resource value: 0x7f030003
+			public const int AboutApp = 2130903043;
+			
 			// aapt resource value: 0x7f030001
 			public const int feedback = 2130903041;
+			
+			// aapt resource value: 0x7f030004
+			public const int GetFeedbackLayout = 2130903044;
 			
 			// aapt resource value: 0x7f030002
 			public const int Main = 2130903042;
