@@ -100,18 +100,19 @@ namespace TransportAnalytics.Tests
         [Fact]
         public void FeedbackGivenOfflineIsSentAtTheNextLaunchOnline()
         {
+            string vehicle = "KA05OFF" + Environment.TickCount;  // apart from any feedback stored by an earlier run
             Environment.SetEnvironmentVariable("ANDROID_OFFLINE", "1");
             Launch();
-            Submit("KA05OFF0004", "checkBoxMidway");
+            Submit(vehicle, "checkBoxMidway");
             string db = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "localData.db");
-            Func<int> stored = () => { using (var c = new SQLiteConnection(db)) return c.Table<tempData>().Count(r => r.vehicleNumber == "KA05OFF0004"); };
+            Func<int> stored = () => { using (var c = new SQLiteConnection(db)) return c.Table<tempData>().Count(r => r.vehicleNumber == vehicle); };
             Assert.Equal(1, stored());
             Environment.SetEnvironmentVariable("ANDROID_OFFLINE", null);
             Launch();
             for (int wait = 0; stored() > 0 && wait < 100; wait++)
                 Thread.Sleep(100);
             Assert.Equal(0, stored());
-            Do("editVehicleNumber KA05OFF0004", "btnSearch");
+            Do("editVehicleNumber " + vehicle, "btnSearch");
             Assert.Equal("tvRow6Col2: 1 Out of 1 on LightPink", Row(6, 2));
         }
     }
