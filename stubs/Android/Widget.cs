@@ -63,7 +63,7 @@ namespace Android.Views
             Type resource = app.GetTypes().Single(t => t.Name == "Resource");
             string name = resource.GetNestedType("Layout").GetFields().Single(f => f.IsLiteral && (int)f.GetRawConstantValue() == layoutResID).Name;
             var views = new List<View>();
-            foreach (XElement element in XDocument.Load(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(app.Location), "Resources", "layout", name + ".axml")).Descendants())
+            foreach (XElement element in XDocument.Load(Path.Combine(Path.GetDirectoryName(app.Location), "Resources", "layout", name + ".axml")).Descendants())
             {
                 Type type = typeof(View).Assembly.GetType("Android.Widget." + element.Name.LocalName);
                 if (type == null)
