@@ -116,6 +116,8 @@ namespace TransportAnalytics
                     TransportAnalytics.@in.org.brilara.Service s1 = new TransportAnalytics.@in.org.brilara.Service();
                     string addReturn;
 
+                    try
+                    {
                     foreach (tempData line in itemsFetchOrdered)
                     {
 
@@ -127,6 +129,11 @@ namespace TransportAnalytics
                         }
                         else
                             break;
+                    }
+                    }
+                    catch (Exception)
+                    {
+                        // The service can't be reached or failed: the rows that are left are sent at the next start.
                     }
 
                     
@@ -176,10 +183,19 @@ namespace TransportAnalytics
                 else if (isConnectingToInternet())
                 {
                     TransportAnalytics.@in.org.brilara.Service s2 = new TransportAnalytics.@in.org.brilara.Service();
+                    string number = vehicleNumber;
+                    ThreadStart search = delegate
+                    {
                     try
                     {
 
-                        string overAllRate = s2.OverAllRate(vehicleNumber);
+                        string overAllRate = s2.OverAllRate(number);
+                        int rate = overAllRate == "Data Not Found" ? 0 : Convert.ToInt32(overAllRate);
+                        feedbackData f2 = overAllRate == "Data Not Found" ? null : s2.VehicleRecieveFeedback(number);
+                        RunOnUiThread(delegate
+                        {
+                        if (IsFinishing || number != vehicleNumber)
+                            return;
                         if (overAllRate == "Data Not Found")
                         {
                             textRow1Col1.Text = "Sorry! Feedback for this vehicle is not available. Be first to give the feedback for this vehicle. Your feedback will help others in getting better services.";
@@ -190,7 +206,6 @@ namespace TransportAnalytics
                           
                             showRows();
                             textRow1Col1.Text = "";
-                            int rate = Convert.ToInt32(overAllRate);
                             if (rate < 0)
                             {
                                 textRow2Col2.SetTextColor(Android.Graphics.Color.Red);
@@ -205,7 +220,6 @@ namespace TransportAnalytics
                                 textRow2Col2.Text = overAllRate;
                                 textRow2Col2.TextSize = 25;
                             }
-                            feedbackData f2 = s2.VehicleRecieveFeedback(vehicleNumber);
                             textRow3Col1.Text = "Excess Fare:";
                             textRow3Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow3Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
@@ -271,14 +285,34 @@ namespace TransportAnalytics
                             textRow15Col2.SetBackgroundColor(Android.Graphics.Color.LightGreen);
                             textRow15Col2.Text = f2.outstanding + " Out of " + f2.totalCount;
                         }
+                        });
 
                     }
                     catch (SoapException ee)
                     {
+                        RunOnUiThread(delegate
+                        {
+                        if (IsFinishing || number != vehicleNumber)
+                            return;
                         textRow1Col1.Text = "Sorry! Feedback for this vehicle is not available. Be first to give the feedback for this vehicle. Your feedback will help others in getting better services.";
                         hideRows();
+                        });
 
                     }
+                    catch (Exception eee)
+                    {
+                        RunOnUiThread(delegate
+                        {
+                        if (IsFinishing || number != vehicleNumber)
+                            return;
+                        AlertDialog.Builder alert = new AlertDialog.Builder(this);
+                        alert.SetTitle("Oops!!");
+                        alert.SetMessage("Error in connection.");
+                        alert.Show();
+                        });
+                    }
+                    };
+                    new Thread(search).Start();
 
                 }
                 else

@@ -11,6 +11,7 @@ using Android.Telephony;
 using Android.Net;
 using TransportAnalytics.@in.org.brilara;
 using System.Timers;
+using System.Threading;
 using System.IO;
 using SQLite;
 namespace TransportAnalytics
@@ -412,6 +413,8 @@ namespace TransportAnalytics
                 }
                 else
                 {
+                    ThreadStart submit = delegate
+                    {
                     try
                     {
                         Service sp = new Service();
@@ -419,21 +422,31 @@ namespace TransportAnalytics
                             b_overLoading, b_rashDriving, b_misbehaving, b_molestation, b_average, b_good, b_veryGood, b_excellent, b_outstanding, latitude, longitude, vehicleImei, DateTime.Now.ToString());
 
                         if (ret == "Data Saved")
+                        RunOnUiThread(delegate
                         {
+                            if (IsFinishing)
+                                return;
                             AlertDialog.Builder enterValidFeedbackAlert = new AlertDialog.Builder(this);
                             enterValidFeedbackAlert.SetTitle("Success");
                             enterValidFeedbackAlert.SetMessage("Thanks For Your Feedback");
 
                             enterValidFeedbackAlert.Show();
-                        }
+                        });
                     }
-                    catch (System.Web.Services.Protocols.SoapException)
+                    catch (Exception)
                     {
+                        RunOnUiThread(delegate
+                        {
+                        if (IsFinishing)
+                            return;
                         AlertDialog.Builder some_erroralert = new AlertDialog.Builder(this);
                         some_erroralert.SetTitle("Oops!!");
                         some_erroralert.SetMessage("Some Error Occurred!!");
                         some_erroralert.Show();
+                        });
                     }
+                    };
+                    new Thread(submit).Start();
                 }
 
             }

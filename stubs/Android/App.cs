@@ -32,7 +32,19 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View { return (T)Views.FirstOrDefault(v => v.Id == id); }
 
-        public void Finish() { Host.Finish(this); }
+        public bool IsFinishing { get; private set; }
+
+        public void Finish() { IsFinishing = true; Host.Finish(this); }
+
+        // The host's UI thread is the one that holds Host.Ui: an action from another thread waits for it.
+        public void RunOnUiThread(Action action)
+        {
+            lock (Host.Ui)
+            {
+                action();
+                Host.Changed?.Invoke();
+            }
+        }
     }
 
     public class AlertDialog
@@ -84,6 +96,9 @@ namespace Android.App
         public static Activity Screen { get { return running.LastOrDefault(); } }
         public static AlertDialog Dialog { get; internal set; }
         public static bool Closed { get { return running.Count == 0; } }
+        public static readonly object Ui = new object();
+        // Raised on the UI thread when work from another thread has changed the screen.
+        public static Action Changed;
 
         public static Activity Launch(Assembly app)
         {
@@ -106,31 +121,37 @@ namespace Android.App
         // Returns false when the line names nothing on the screen.
         public static bool Input(string line)
         {
-            if (Dialog != null)
-                return Dialog.Tap(line);
-            int space = line.IndexOf(' ');
-            string id = space < 0 ? line : line.Substring(0, space);
-            View view = Screen.Views.FirstOrDefault(v => v.IdName == id && v.Visibility == ViewStates.Visible);
-            if (view == null)
-                return false;
-            if (space < 0)
-                view.PerformClick();
-            else if (view is EditText)
-                ((EditText)view).Text = line.Substring(space + 1);
-            else
-                return false;
-            return true;
+            lock (Ui)
+            {
+                if (Dialog != null)
+                    return Dialog.Tap(line);
+                int space = line.IndexOf(' ');
+                string id = space < 0 ? line : line.Substring(0, space);
+                View view = Screen.Views.FirstOrDefault(v => v.IdName == id && v.Visibility == ViewStates.Visible);
+                if (view == null)
+                    return false;
+                if (space < 0)
+                    view.PerformClick();
+                else if (view is EditText)
+                    ((EditText)view).Text = line.Substring(space + 1);
+                else
+                    return false;
+                return true;
+            }
         }
 
         public static string Render()
         {
-            var screen = new StringBuilder();
-            screen.AppendLine("== " + Screen.GetType().GetCustomAttribute<ActivityAttribute>().Label + " ==");
-            foreach (View view in Screen.Views)
-                screen.AppendLine(view.ToString());
-            if (Dialog != null)
-                screen.AppendLine("[ " + Dialog.Title + ": " + Dialog.Message + " ]" + string.Concat(Dialog.Buttons.Select(b => " (" + b + ")")));
-            return screen.ToString();
+            lock (Ui)
+            {
+                var screen = new StringBuilder();
+                screen.AppendLine("== " + Screen.GetType().GetCustomAttribute<ActivityAttribute>().Label + " ==");
+                foreach (View view in Screen.Views)
+                    screen.AppendLine(view.ToString());
+                if (Dialog != null)
+                    screen.AppendLine("[ " + Dialog.Title + ": " + Dialog.Message + " ]" + string.Concat(Dialog.Buttons.Select(b => " (" + b + ")")));
+                return screen.ToString();
+            }
         }
     }
 }

@@ -9,11 +9,13 @@ static class Launcher
 {
     static void Main(string[] args)
     {
+        Host.Changed = () => { if (!Host.Closed) Console.Write(Host.Render()); };
         Host.Launch(Assembly.LoadFrom(args[0]));
         string line;
         while (!Host.Closed)
         {
-            Console.Write(Host.Render());
+            lock (Host.Ui)
+                Console.Write(Host.Render());
             if ((line = Console.ReadLine()) == null)
                 return;
             if (Console.IsInputRedirected)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Android.App;
 using SQLite;
 using TransportAnalytics;
@@ -28,6 +29,14 @@ namespace TransportAnalytics.Tests
         {
             foreach (string line in lines)
                 Assert.True(Host.Input(line), line);
+        }
+
+        // Waits for what an answer from the network puts on the screen.
+        internal static void Shows(string text)
+        {
+            for (int wait = 0; !Host.Render().Contains(text) && wait < 100; wait++)
+                Thread.Sleep(100);
+            Assert.Contains(text, Host.Render());
         }
 
         static string[] Ticked()

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.App;
 using SQLite;
 using Xunit;
@@ -37,8 +38,11 @@ namespace TransportAnalytics.Tests
     // The jobs that talk to the web service, online, with its replacement started on a free loopback port.
     public class ServiceTests : IClassFixture<ServiceReplacement>
     {
+        readonly ServiceReplacement service;
+
         public ServiceTests(ServiceReplacement service)
         {
+            this.service = service;
             Environment.SetEnvironmentVariable("ANDROID_OFFLINE", null);
             Environment.SetEnvironmentVariable("BRILARA_SERVICE_URL", service.Url);
         }
@@ -53,7 +57,7 @@ namespace TransportAnalytics.Tests
             Do("btnFeedback", "editVehicleNumber " + vehicleNumber);
             Do(boxes);
             Do("buttonSubmit");
-            Assert.Contains("[ Success: Thanks For Your Feedback ]", Host.Render());
+            Shows("[ Success: Thanks For Your Feedback ]");
             Do("OK", "buttonGiveFeedback");
         }
 
@@ -64,12 +68,14 @@ namespace TransportAnalytics.Tests
             Submit("KA 05 ON 0001", "checkBoxCharge", "checkBoxMeter");
             Submit("KA 05 ON 0001", "checkBoxGood");
             Do("editVehicleNumber KA 05 ON 0001", "btnSearch");
+            Shows("tvRow2Col2: -1 (Red)");
             Assert.Equal("tvRow2Col2: -1 (Red)", Row(2, 2));
             Assert.Equal("tvRow3Col2: 1 Out of 2 on LightPink", Row(3, 2));
             Assert.Equal("tvRow5Col2: 0 Out of 2 on LightPink", Row(5, 2));
             Assert.Equal("tvRow12Col2: 1 Out of 2 on LightGreen", Row(12, 2));
             Submit("KA05ON0001", "checkBoxAverage");
             Do("editVehicleNumber KA05ON0001", "btnSearch");
+            Shows("tvRow2Col2: 0 (Green)");
             Assert.Equal("tvRow2Col2: 0 (Green)", Row(2, 2));
             Assert.Equal("tvRow11Col2: 1 Out of 3 on LightGreen", Row(11, 2));
         }
@@ -79,22 +85,40 @@ namespace TransportAnalytics.Tests
         {
             Launch();
             Submit("KA05ON0002", "checkBoxGood");
-            Do("editVehicleNumber KA05ON0002", "btnSearch", "editVehicleNumber KA05NONE01", "btnSearch");
+            Do("editVehicleNumber KA05ON0002", "btnSearch");
+            Shows("tvRow2Col2: 1 (Green)");
+            Do("editVehicleNumber KA05NONE01", "btnSearch");
+            Shows("Sorry!");
             Assert.StartsWith("tvRow1Col1: Sorry! Feedback for this vehicle is not available.", Row(1, 1));
             Assert.Equal("tvRow2Col2: 1 (Green) (hidden)", Row(2, 2));
             Assert.Equal("tvRow15Col2: 0 Out of 1 on LightGreen (hidden)", Row(15, 2));
         }
 
-        [Fact]
-        public void SearchWhenTheServiceCannotBeReachedSaysErrorInConnection()
+        // The tap returns while the network holds the call, and the screen says so when the network drops it.
+        static void AnswersAtOnceAndSaysWhenTheNetworkDrops(string tap, string says)
         {
-            // Launched offline, so that no stored feedback is sent at start to the address where nothing listens.
-            Environment.SetEnvironmentVariable("ANDROID_OFFLINE", "1");
+            var network = new TcpListener(IPAddress.Loopback, 0);  // takes the call and never answers
+            network.Start();
+            Environment.SetEnvironmentVariable("BRILARA_SERVICE_URL", "http://" + network.LocalEndpoint + "/Service.asmx");
+            try
+            {
+                Assert.True(Task.Run(() => Do(tap)).Wait(5000), tap + " waits for the network");
+            }
+            finally
+            {
+                network.Stop();
+            }
+            Shows(says);
+        }
+
+        [Fact]
+        public void SearchAndSubmitOnASlowNetworkKeepTheScreenAnsweringAndSayWhenTheNetworkDrops()
+        {
             Launch();
-            Environment.SetEnvironmentVariable("ANDROID_OFFLINE", null);
-            Environment.SetEnvironmentVariable("BRILARA_SERVICE_URL", "http://127.0.0.1:" + ServiceReplacement.FreePort() + "/Service.asmx");
-            Do("editVehicleNumber KA05ON0003", "btnSearch");
-            Assert.Contains("[ Oops!!: Error in connection. ]", Host.Render());
+            Do("editVehicleNumber KA05ON0003");
+            AnswersAtOnceAndSaysWhenTheNetworkDrops("btnSearch", "[ Oops!!: Error in connection. ]");
+            Do("OK", "btnFeedback", "editVehicleNumber KA05ON0003", "checkBoxGood");
+            AnswersAtOnceAndSaysWhenTheNetworkDrops("buttonSubmit", "[ Oops!!: Some Error Occurred!! ]");
         }
 
         [Fact]
@@ -108,11 +132,25 @@ namespace TransportAnalytics.Tests
             Func<int> stored = () => { using (var c = new SQLiteConnection(db)) return c.Table<tempData>().Count(r => r.vehicleNumber == vehicle); };
             Assert.Equal(1, stored());
             Environment.SetEnvironmentVariable("ANDROID_OFFLINE", null);
+            // Online, but nothing listens at the service's address: the app runs on and keeps the feedback.
+            // The test host outlives a thread's unhandled exception, which would close the app on a phone.
+            Exception crash = null;
+            UnhandledExceptionEventHandler crashes = (sender, e) => crash = (Exception)e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += crashes;
+            Environment.SetEnvironmentVariable("BRILARA_SERVICE_URL", "http://127.0.0.1:" + ServiceReplacement.FreePort() + "/Service.asmx");
+            Launch();
+            Do("editVehicleNumber " + vehicle, "btnSearch");
+            Shows("[ Oops!!: Error in connection. ]");
+            AppDomain.CurrentDomain.UnhandledException -= crashes;
+            Assert.Null(crash);
+            Assert.Equal(1, stored());
+            Environment.SetEnvironmentVariable("BRILARA_SERVICE_URL", service.Url);
             Launch();
             for (int wait = 0; stored() > 0 && wait < 100; wait++)
                 Thread.Sleep(100);
             Assert.Equal(0, stored());
             Do("editVehicleNumber " + vehicle, "btnSearch");
+            Shows("tvRow6Col2: 1 Out of 1 on LightPink");
             Assert.Equal("tvRow6Col2: 1 Out of 1 on LightPink", Row(6, 2));
         }
     }
