@@ -124,7 +124,7 @@ namespace TransportAnalytics
                         addReturn = s1.VehicleSaveFeedback(line.vehicleNumber, line.Acess_Fare, line.Not_Going_Meter, line.Refusal_To_Go, line.Left_Midway, line.Overloading, line.Rash_Driving, line.Misbehaving, line.Molesation, line.Average, line.Good, line.VeryGood, line.Excellent, line.Outstanding, line.Latitude,line.Longitude,line.imei, line.timeStamp);
                         if (addReturn == "Data Saved")
                         {
-                            db.Delete<tempData>(line.timeStamp);
+                            db.Delete(line);
                            
                         }
                         else

@@ -5,6 +5,9 @@ namespace TransportAnalytics
     // A feedback kept on the phone while offline, sent to the service at the next launch online.
     public class tempData
     {
+        // The key: two feedbacks can be given within the same second, which is all that timeStamp tells apart.
+        [PrimaryKey, AutoIncrement]
+        public int id { get; set; }
         public string vehicleNumber { get; set; }
         public bool Acess_Fare { get; set; }
         public bool Not_Going_Meter { get; set; }
@@ -22,7 +25,6 @@ namespace TransportAnalytics
         public double Latitude { get; set; }
         public double Longitude { get; set; }
         public string imei { get; set; }
-        [PrimaryKey]
         public string timeStamp { get; set; }
     }
 }

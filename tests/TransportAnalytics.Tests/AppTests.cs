@@ -123,10 +123,15 @@ namespace TransportAnalytics.Tests
             Assert.Contains("You have not selected any feedback.", Host.Render());
             Do("OK", "checkBoxRashDriving", "checkBoxMisbehaving", "buttonSubmit");
             Assert.Contains("[ Success: Thanks For Your Feedback ]", Host.Render());
+            Do("OK", "buttonSubmit");  // once more, within the same second
+            Assert.Contains("[ Success: Thanks For Your Feedback ]", Host.Render());
             using (var db = new SQLiteConnection(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "localData.db")))
             {
-                tempData row = db.Table<tempData>().Single(r => r.vehicleNumber == "KA01OFF1");
-                db.Delete(row);
+                tempData[] rows = db.Table<tempData>().Where(r => r.vehicleNumber == "KA01OFF1").ToArray();
+                foreach (tempData stored in rows)
+                    db.Delete(stored);
+                Assert.Equal(2, rows.Length);
+                tempData row = rows[0];
                 Assert.True(row.Rash_Driving && row.Misbehaving);
                 Assert.False(row.Acess_Fare || row.Good || row.Outstanding);
                 Assert.Equal(Environment.MachineName, row.imei);
