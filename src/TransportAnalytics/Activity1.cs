@@ -33,6 +33,8 @@ namespace TransportAnalytics
         TextView textRow12Col1, textRow12Col2, textRow13Col1, textRow13Col2, textRow14Col1, textRow14Col2, textRow15Col1;
         TextView textRow15Col2;
         string vehicleNumber;
+        // One send of the stored feedback at a time: a start of this screen while another sends must not send it again.
+        static readonly object sending = new object();
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
@@ -105,6 +107,7 @@ namespace TransportAnalytics
 
             ThreadStart ts = delegate
             {
+                lock (sending)
                 if (isConnectingToInternet())
                 {
 

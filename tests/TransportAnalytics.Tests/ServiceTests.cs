@@ -146,6 +146,7 @@ namespace TransportAnalytics.Tests
             Assert.Equal(1, stored());
             Environment.SetEnvironmentVariable("BRILARA_SERVICE_URL", service.Url);
             Launch();
+            Do("btnFeedback", "buttonGiveFeedback");  // the screen starts again while the first start sends
             for (int wait = 0; stored() > 0 && wait < 100; wait++)
                 Thread.Sleep(100);
             Assert.Equal(0, stored());
