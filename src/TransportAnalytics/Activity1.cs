@@ -112,7 +112,6 @@ namespace TransportAnalytics
                 {
 
                     string path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "localData.db");
-                    string personal = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                     var db = new SQLite.SQLiteConnection(path);
                     db.CreateTable<tempData>();
                     var itemsFetchOrdered = db.Table<tempData>();
@@ -291,7 +290,7 @@ namespace TransportAnalytics
                         });
 
                     }
-                    catch (SoapException ee)
+                    catch (SoapException)
                     {
                         RunOnUiThread(delegate
                         {
@@ -302,7 +301,7 @@ namespace TransportAnalytics
                         });
 
                     }
-                    catch (Exception eee)
+                    catch (Exception)
                     {
                         RunOnUiThread(delegate
                         {
@@ -327,13 +326,13 @@ namespace TransportAnalytics
                 }
 
             }
-            catch (SoapException ee)
+            catch (SoapException)
             {
                 
                 textRow1Col1.Text = "Sorry! Feedback for this vehicle is not available. Be first to give the feedback for this vehicle. Your feedback will help others in getting better services.";
                 hideRows();
             }
-            catch (Exception eee)
+            catch (Exception)
             {
                 AlertDialog.Builder alert = new AlertDialog.Builder(this);
                 alert.SetTitle("Oops!!");

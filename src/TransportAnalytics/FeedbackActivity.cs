@@ -375,7 +375,6 @@ namespace TransportAnalytics
                 {
 
                     string ss1 = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "localData.db");
-                    string s1 = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
                     var db = new SQLite.SQLiteConnection(ss1, false);
                     {
