@@ -105,7 +105,7 @@ namespace TransportAnalytics
             buttonGiveFeedback.Click += new EventHandler(buttonGiveFeedback_Click);
             buttonExit.Click += new EventHandler(buttonExit_Click);
 
-            ThreadStart ts = delegate
+            ThreadStart sync = delegate
             {
                 lock (sending)
                 if (isConnectingToInternet())
@@ -115,7 +115,7 @@ namespace TransportAnalytics
                     var db = new SQLite.SQLiteConnection(path);
                     db.CreateTable<tempData>();
                     var itemsFetchOrdered = db.Table<tempData>();
-                    TransportAnalytics.@in.org.brilara.Service s1 = new TransportAnalytics.@in.org.brilara.Service();
+                    TransportAnalytics.@in.org.brilara.Service service = new TransportAnalytics.@in.org.brilara.Service();
                     string addReturn;
 
                     try
@@ -123,7 +123,7 @@ namespace TransportAnalytics
                     foreach (tempData line in itemsFetchOrdered)
                     {
 
-                        addReturn = s1.VehicleSaveFeedback(line.vehicleNumber, line.Acess_Fare, line.Not_Going_Meter, line.Refusal_To_Go, line.Left_Midway, line.Overloading, line.Rash_Driving, line.Misbehaving, line.Molesation, line.Average, line.Good, line.VeryGood, line.Excellent, line.Outstanding, line.Latitude,line.Longitude,line.imei, line.timeStamp);
+                        addReturn = service.VehicleSaveFeedback(line.vehicleNumber, line.Acess_Fare, line.Not_Going_Meter, line.Refusal_To_Go, line.Left_Midway, line.Overloading, line.Rash_Driving, line.Misbehaving, line.Molesation, line.Average, line.Good, line.VeryGood, line.Excellent, line.Outstanding, line.Latitude,line.Longitude,line.imei, line.timeStamp);
                         if (addReturn == "Data Saved")
                         {
                             db.Delete(line);
@@ -142,8 +142,7 @@ namespace TransportAnalytics
 
                 }
             };
-            Thread t2 = new Thread(ts);
-            t2.Start();
+            new Thread(sync).Start();
 
         }
         void buttonGiveFeedback_Click(object sender, EventArgs e)
@@ -184,16 +183,16 @@ namespace TransportAnalytics
                 }
                 else if (isConnectingToInternet())
                 {
-                    TransportAnalytics.@in.org.brilara.Service s2 = new TransportAnalytics.@in.org.brilara.Service();
+                    TransportAnalytics.@in.org.brilara.Service service = new TransportAnalytics.@in.org.brilara.Service();
                     string number = vehicleNumber;
                     ThreadStart search = delegate
                     {
                     try
                     {
 
-                        string overAllRate = s2.OverAllRate(number);
+                        string overAllRate = service.OverAllRate(number);
                         int rate = overAllRate == "Data Not Found" ? 0 : Convert.ToInt32(overAllRate);
-                        feedbackData f2 = overAllRate == "Data Not Found" ? null : s2.VehicleRecieveFeedback(number);
+                        feedbackData feedback = overAllRate == "Data Not Found" ? null : service.VehicleRecieveFeedback(number);
                         RunOnUiThread(delegate
                         {
                         if (IsFinishing || number != vehicleNumber)
@@ -225,67 +224,67 @@ namespace TransportAnalytics
                             textRow3Col1.Text = "Excess Fare:";
                             textRow3Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow3Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
-                            textRow3Col2.Text = f2.fareCharges + " Out of " + f2.totalCount;
+                            textRow3Col2.Text = feedback.fareCharges + " Out of " + feedback.totalCount;
 
                             textRow4Col1.Text = "Not By Meter:";
                             textRow4Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow4Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
-                            textRow4Col2.Text = f2.notByMeter + " Out of " + f2.totalCount;
+                            textRow4Col2.Text = feedback.notByMeter + " Out of " + feedback.totalCount;
 
                             textRow5Col1.Text = "Refuse To Go:";
                             textRow5Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow5Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
-                            textRow5Col2.Text = f2.refusalToGo + " Out of " + f2.totalCount;
+                            textRow5Col2.Text = feedback.refusalToGo + " Out of " + feedback.totalCount;
 
                             textRow6Col1.Text = "Left Midway:";
                             textRow6Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow6Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
-                            textRow6Col2.Text = f2.leftMidway + " Out of " + f2.totalCount;
+                            textRow6Col2.Text = feedback.leftMidway + " Out of " + feedback.totalCount;
 
                             textRow7Col1.Text = "Overloading:";
                             textRow7Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow7Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
-                            textRow7Col2.Text = f2.overloading + " Out of " + f2.totalCount;
+                            textRow7Col2.Text = feedback.overloading + " Out of " + feedback.totalCount;
 
                             textRow8Col1.Text = "Rash Driving:";
                             textRow8Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow8Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
-                            textRow8Col2.Text = f2.rashDriving + " Out of " + f2.totalCount;
+                            textRow8Col2.Text = feedback.rashDriving + " Out of " + feedback.totalCount;
 
                             textRow9Col1.Text = "Misbehaved:";
                             textRow9Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow9Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
-                            textRow9Col2.Text = f2.misbehaving + " Out of " + f2.totalCount;
+                            textRow9Col2.Text = feedback.misbehaving + " Out of " + feedback.totalCount;
 
                             textRow10Col1.Text = "Molestation:";
                             textRow10Col1.SetBackgroundColor(Android.Graphics.Color.LightPink);
                             textRow10Col2.SetBackgroundColor(Android.Graphics.Color.LightPink);
-                            textRow10Col2.Text = f2.molestation + " Out of " + f2.totalCount;
+                            textRow10Col2.Text = feedback.molestation + " Out of " + feedback.totalCount;
 
                             textRow11Col1.Text = "Average:";
                             textRow11Col1.SetBackgroundColor(Android.Graphics.Color.LightGreen);
                             textRow11Col2.SetBackgroundColor(Android.Graphics.Color.LightGreen);
-                            textRow11Col2.Text = f2.average + " Out of " + f2.totalCount;
+                            textRow11Col2.Text = feedback.average + " Out of " + feedback.totalCount;
 
                             textRow12Col1.Text = "Good:";
                             textRow12Col1.SetBackgroundColor(Android.Graphics.Color.LightGreen);
                             textRow12Col2.SetBackgroundColor(Android.Graphics.Color.LightGreen);
-                            textRow12Col2.Text = f2.good + " Out of " + f2.totalCount;
+                            textRow12Col2.Text = feedback.good + " Out of " + feedback.totalCount;
 
                             textRow13Col1.Text = "Very Good:";
                             textRow13Col1.SetBackgroundColor(Android.Graphics.Color.LightGreen);
                             textRow13Col2.SetBackgroundColor(Android.Graphics.Color.LightGreen);
-                            textRow13Col2.Text = f2.veryGood + " Out of " + f2.totalCount;
+                            textRow13Col2.Text = feedback.veryGood + " Out of " + feedback.totalCount;
 
                             textRow14Col1.Text = "Excellent:";
                             textRow14Col1.SetBackgroundColor(Android.Graphics.Color.LightGreen);
                             textRow14Col2.SetBackgroundColor(Android.Graphics.Color.LightGreen);
-                            textRow14Col2.Text = f2.excellent + " Out of " + f2.totalCount;
+                            textRow14Col2.Text = feedback.excellent + " Out of " + feedback.totalCount;
 
                             textRow15Col1.Text = "Outstanding:";
                             textRow15Col1.SetBackgroundColor(Android.Graphics.Color.LightGreen);
                             textRow15Col2.SetBackgroundColor(Android.Graphics.Color.LightGreen);
-                            textRow15Col2.Text = f2.outstanding + " Out of " + f2.totalCount;
+                            textRow15Col2.Text = feedback.outstanding + " Out of " + feedback.totalCount;
                         }
                         });
 
