@@ -67,12 +67,12 @@ namespace TransportAnalytics
 
             buttonAboutApp.Click += delegate
             {
-                Intent i = new Intent(this, typeof(AboutAppActivity));
-                StartActivity(i);
+                Intent intent = new Intent(this, typeof(AboutAppActivity));
+                StartActivity(intent);
                 this.Finish();
             };
 
-            buttonGetFeedback.Click += new EventHandler(buttonGiveFeedback_Click);
+            buttonGetFeedback.Click += new EventHandler(buttonGetFeedback_Click);
             buttonExit.Click += new EventHandler(buttonExit_Click);
 
             checkBoxCharge.CheckedChange += new EventHandler<CompoundButton.CheckedChangeEventArgs>(checkBoxCharge_CheckedChange);
@@ -93,7 +93,7 @@ namespace TransportAnalytics
             buttonSubmit.Click += new EventHandler(buttonSubmit_Click);
         }
 
-        void buttonGiveFeedback_Click(object sender, EventArgs e)
+        void buttonGetFeedback_Click(object sender, EventArgs e)
         {
             Finish();
             StartActivity(typeof(Activity1));
@@ -233,8 +233,8 @@ namespace TransportAnalytics
 
             vehicleNumber = editVehicleNumber.Text.Replace(" ", "");
 
-            TelephonyManager t = (TelephonyManager)GetSystemService(Context.TelephonyService);
-            string vehicleImei=t.DeviceId;
+            TelephonyManager telephony = (TelephonyManager)GetSystemService(Context.TelephonyService);
+            string imei=telephony.DeviceId;
 
             if (checkBoxCharge.Checked)
             {
@@ -374,9 +374,9 @@ namespace TransportAnalytics
                 if (isConnectingToInternet() == false)
                 {
 
-                    string ss1 = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "localData.db");
+                    string path = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "localData.db");
 
-                    var db = new SQLite.SQLiteConnection(ss1, false);
+                    var db = new SQLite.SQLiteConnection(path, false);
                     {
                         db.CreateTable<tempData>();
 
@@ -397,16 +397,16 @@ namespace TransportAnalytics
                         item.Outstanding = b_outstanding;
                         item.Longitude = longitude;
                         item.Latitude = latitude;
-                        item.imei = vehicleImei;
+                        item.imei = imei;
                         item.timeStamp = DateTime.Now.ToString();
 
                         db.Insert(item);
 
-                        AlertDialog.Builder enterValidFeedbackAlert = new AlertDialog.Builder(this);
-                        enterValidFeedbackAlert.SetTitle("Success");
-                        enterValidFeedbackAlert.SetMessage("Thanks For Your Feedback");
+                        AlertDialog.Builder successAlert = new AlertDialog.Builder(this);
+                        successAlert.SetTitle("Success");
+                        successAlert.SetMessage("Thanks For Your Feedback");
 
-                        enterValidFeedbackAlert.Show();
+                        successAlert.Show();
                     }
 
                 }
@@ -416,20 +416,20 @@ namespace TransportAnalytics
                     {
                     try
                     {
-                        Service sp = new Service();
-                        var ret = sp.VehicleSaveFeedback(vehicleNumber, b_accessFare, b_notGoingMeter, b_refusalGo, b_leftMidway,
-                            b_overLoading, b_rashDriving, b_misbehaving, b_molestation, b_average, b_good, b_veryGood, b_excellent, b_outstanding, latitude, longitude, vehicleImei, DateTime.Now.ToString());
+                        Service service = new Service();
+                        var ret = service.VehicleSaveFeedback(vehicleNumber, b_accessFare, b_notGoingMeter, b_refusalGo, b_leftMidway,
+                            b_overLoading, b_rashDriving, b_misbehaving, b_molestation, b_average, b_good, b_veryGood, b_excellent, b_outstanding, latitude, longitude, imei, DateTime.Now.ToString());
 
                         if (ret == "Data Saved")
                         RunOnUiThread(delegate
                         {
                             if (IsFinishing)
                                 return;
-                            AlertDialog.Builder enterValidFeedbackAlert = new AlertDialog.Builder(this);
-                            enterValidFeedbackAlert.SetTitle("Success");
-                            enterValidFeedbackAlert.SetMessage("Thanks For Your Feedback");
+                            AlertDialog.Builder successAlert = new AlertDialog.Builder(this);
+                            successAlert.SetTitle("Success");
+                            successAlert.SetMessage("Thanks For Your Feedback");
 
-                            enterValidFeedbackAlert.Show();
+                            successAlert.Show();
                         });
                     }
                     catch (Exception)
